@@ -9,7 +9,7 @@ namespace EldaLin
         /// <summary>
         /// Hit and draw area in window coordinates.
         /// </summary>
-        public RectangleF R;
+        public RectangleF Area;
         public string Label;
         public Color? Tint;
         public bool Round;
@@ -18,9 +18,9 @@ namespace EldaLin
         /// </summary>
         public Action Do;
 
-        public Key(RectangleF r, string label, Color? tint, Action act)
+        public Key(RectangleF area, string label, Color? tint, Action act)
         {
-            R = r; Label = label; Tint = tint; Do = act;
+            Area = area; Label = label; Tint = tint; Do = act;
         }
     }
 }

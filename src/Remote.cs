@@ -54,16 +54,16 @@ namespace EldaLin
             foreach (Key k in Buttons)
                 using (var brush = new SolidBrush(k.Tint ?? Color.LightGray))
                 {
-                    if (k.Round) e.Graphics.FillEllipse(brush, k.R);
-                    else e.Graphics.FillRectangle(brush, k.R);
-                    TextRenderer.DrawText(e.Graphics, k.Label, Font, Rectangle.Round(k.R), ForeColor);
+                    if (k.Round) e.Graphics.FillEllipse(brush, k.Area);
+                    else e.Graphics.FillRectangle(brush, k.Area);
+                    TextRenderer.DrawText(e.Graphics, k.Label, Font, Rectangle.Round(k.Area), ForeColor);
                 }
         }
 
         protected override void OnMouseClick(MouseEventArgs e)
         {
             foreach (Key k in Buttons)
-                if (k.R.Contains(e.Location)) k.Do();
+                if (k.Area.Contains(e.Location)) k.Do();
         }
 
         protected override void OnFormClosed(FormClosedEventArgs e)

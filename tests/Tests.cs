@@ -26,7 +26,7 @@ public class Tests
             return got;
         });
         var remote = new Remote();
-        var r = remote.Buttons.First(k => k.Label == "Vol+").R;
+        var r = remote.Buttons.First(k => k.Label == "Vol+").Area;
         Action click = () => typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
             .Invoke(remote, new object[] { new MouseEventArgs(MouseButtons.Left, 1, (int)r.X, (int)r.Y, 0) });
         click();
